@@ -1,4 +1,3 @@
-using Lordalix.Log;
 using System.Collections.Generic;
 using System.Linq;
 

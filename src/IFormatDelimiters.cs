@@ -1,0 +1,9 @@
+namespace PowerShellScriptRunner
+{
+    interface IFormatDelimiters
+    {
+        char GetStartDelimiter();
+
+        char GetEndDelimiter();
+    }
+}
