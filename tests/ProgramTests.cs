@@ -32,6 +32,12 @@ namespace PowerShellScriptRunner.Tests
         }
 
         [Fact]
+        public void SkipsNullOutput()
+        {
+            Assert.Equal(("a", 4), Run("Write-Output $null\n'a'\n4\n"));
+        }
+
+        [Fact]
         public void CutsTheJsonBlockOutOfNoisyOutput()
         {
             Assert.Equal(("{ \"name\": \"a\",\n\"n\": 2 }", 3),

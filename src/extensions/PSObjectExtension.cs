@@ -13,7 +13,7 @@ namespace PowerShellScriptRunner.extensions
         internal static IEnumerable<string> GetStrings(this IEnumerable<PSObject> items)
         {
             return items
-                .Select(item => item.ToString().Trim())
+                .Select(item => item?.ToString().Trim())
                 .Where(item => !string.IsNullOrEmpty(item));
         }
     }
