@@ -55,9 +55,9 @@ namespace PowerShellScriptRunner.extensions
             {
                 return formatDelimiters
                 .Where(format => item.Contains(format.GetEndDelimiter()))
-                .Select(format => (format, items.Count() - index));
+                .Select(format => (format, end: items.Count() - index));
             })
-            .ToLookup(entry => entry.format, entry => entry.Item2)
+            .ToLookup(entry => entry.format, entry => entry.end)
             .ToDictionary(entry => entry.Key, entry => entry.Max());
         }
 
